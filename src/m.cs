@@ -1,0 +1,37 @@
+using System;
+
+[Serializable]
+public class m : UnityEngine.MonoBehaviour
+{
+	public int whichOne;
+
+	public UnityEngine.Transform follower;
+
+	public UnityEngine.Transform myTransform;
+
+	public m() {
+	}
+
+	public override void Start() {
+	}
+
+	public override void Update() {
+		// While Options.sliding is true the object keeps its last position instead of tracking.
+		if (!Options.sliding) {
+			// whichOne 0 copies only the follower's x, 1 only its z; any other value leaves the
+			// object unmoved.
+			if (whichOne == 0) {
+				float followerX = follower.position.x;
+				UnityEngine.Vector3 myPositionX = myTransform.position;
+				myPositionX.x = followerX;
+				myTransform.position = myPositionX;
+			}
+			if (whichOne == 1) {
+				float followerZ = follower.position.z;
+				UnityEngine.Vector3 myPositionZ = myTransform.position;
+				myPositionZ.z = followerZ;
+				myTransform.position = myPositionZ;
+			}
+		}
+	}
+}
