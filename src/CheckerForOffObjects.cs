@@ -12,7 +12,7 @@ public class CheckerForOffObjects : UnityEngine.MonoBehaviour
 	/// Runs on each enable, reactivating only the first amount entries; amount larger than the list
 	/// count throws.
 	/// </summary>
-	public override void OnEnable() {
+	public virtual void OnEnable() {
 		for (int index = 0; index < amount; index++) {
 			if (!objectsList[index].activeSelf) objectsList[index].SetActive(true);
 		}

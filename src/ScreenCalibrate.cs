@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using UnityEngine.SocialPlatforms.GameCenter;
 
 /// <summary>
 /// Drives first-run setup and the boot sequence; whichOne 0 runs the ScreenSet2 state machine, 1

@@ -14,6 +14,7 @@ public class TitleHide : MonoBehaviour {
     public GameObject object4;
     public GameObject object5;
     public GameObject title;
+    public bool hiding;
 
 	// Use this for initialization
 	void Start ()
@@ -23,6 +24,17 @@ public class TitleHide : MonoBehaviour {
             Destroy(title);
         else
             title.transform.localPosition = new Vector3 (0,0,0);
+    }
+    /// <summary>
+    /// The first tap or key while the title shows starts hide, once.
+    /// </summary>
+    void Update ()
+    {
+        if (!titleHidden && !hiding && Input.anyKeyDown)
+        {
+            hiding = true;
+            StartCoroutine(hide());
+        }
     }
     /// <summary>
     /// Sway tweens are stopped first and given a brief pause so they do not fight the exit tweens.

@@ -12,10 +12,10 @@ public class m : UnityEngine.MonoBehaviour
 	public m() {
 	}
 
-	public override void Start() {
+	public virtual void Start() {
 	}
 
-	public override void Update() {
+	public virtual void Update() {
 		// While Options.sliding is true the object keeps its last position instead of tracking.
 		if (!Options.sliding) {
 			// whichOne 0 copies only the follower's x, 1 only its z; any other value leaves the
