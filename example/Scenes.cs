@@ -132,7 +132,7 @@ public static class Scenes
 
 		Make("Cloner").AddComponent<Cloner>().regularCube = Box(Make("Cube", prefabs.transform));
 		var hider = Make("Title Hider").AddComponent<TitleHide>();
-		hider.title = Make("Title", camera.transform, 0, 8, 3);
+		hider.title = Make("Title", null, 0, 8, 3);
 		hider.object1 = Make("Logo", hider.title.transform, 0, 1);
 		hider.object1.AddComponent<Title>().myTransform = hider.object1.transform;
 		hider.object2 = Make("Tap To Play", hider.title.transform, 0, -1);

@@ -30,21 +30,39 @@ public abstract class Play
 		Engine.Frame();
 	}
 
-	/// <summary>A tap on the screen point over world point x, y of the main camera.</summary>
-	protected static void Tap(float x, float y)
-	{
-		Press(x, y);
-		Engine.Release();
-		Engine.Frame();
-	}
-
-	protected static void Press(float x, float y)
+	/// <summary>The screen pixel over world point x, y of the main camera.</summary>
+	static (float, float) Pixel(float x, float y)
 	{
 		var camera = Camera.main;
 		var at = camera.transform.position;
 		float height = camera.orthographicSize, width = height * Screen.width / Screen.height;
-		Engine.Press(((x - at.x) / width + 1) / 2 * Screen.width, ((y - at.y) / height + 1) / 2 * Screen.height);
+		return (((x - at.x) / width + 1) / 2 * Screen.width, ((y - at.y) / height + 1) / 2 * Screen.height);
+	}
+
+	protected static void Press(float x, float y)
+	{
+		var (px, py) = Pixel(x, y);
+		Engine.Press(px, py);
 		Engine.Frame();
+	}
+
+	protected static void Move(float x, float y)
+	{
+		var (px, py) = Pixel(x, y);
+		Engine.Move(px, py);
+		Engine.Frame();
+	}
+
+	protected static void Release()
+	{
+		Engine.Release();
+		Engine.Frame();
+	}
+
+	protected static void Tap(float x, float y)
+	{
+		Press(x, y);
+		Release();
 	}
 
 	protected static Vector3 Chara => Find("CHARA").transform.position;
