@@ -3,12 +3,6 @@ using Xunit;
 
 public class MoveTests : Play
 {
-	static void Step(string key)
-	{
-		Key(key);
-		Engine.Run(0.3f);
-	}
-
 	[Fact]
 	public void KeysDigDownAndSidewaysOneCellAtATime()
 	{

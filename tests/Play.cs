@@ -67,6 +67,13 @@ public abstract class Play
 
 	protected static Vector3 Chara => Find("CHARA").transform.position;
 
+	/// <summary>A key, then time for the move and its cooldown.</summary>
+	protected static void Step(string key)
+	{
+		Key(key);
+		Engine.Run(0.3f);
+	}
+
 	/// <summary>The farm after Boot's first run, in PC mode, with the title gone and the round started.</summary>
 	protected static MainScript Farm(Action before = null, bool start = true)
 	{
