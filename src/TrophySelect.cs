@@ -271,6 +271,7 @@ public class TrophySelect : MonoBehaviour {
 				lastPos2 = lastPos1;
 				
 				lastPos1 = originalHit - hit.point.x;
+				originalHit = hit.point.x;
 				}
 			}
 			
