@@ -1,6 +1,8 @@
+using System;
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static Scenes;
 
 public class SmallScriptTests : Play
 {
@@ -109,5 +111,231 @@ public class SmallScriptTests : Play
 			Assert.Equal((10 + i).ToString(), texts[i].Text);
 		Assert.Equal("33", texts[11].Text);
 		Assert.True(texts[0].GetComponent<Stats>() == null);
+	}
+
+	[Fact]
+	public void TheCameraFitsTheAspectAndAdoptsTheScreenChangeLoader()
+	{
+		var camera = Make("Camera", null, 1, 2);
+		var resizer = camera.AddComponent<CamReszier>();
+		resizer.cam = camera.AddComponent<Camera>();
+		var loader = Make("Screen Change(Clone)", null, 5, 5);
+		Engine.Frame();
+		Assert.Equal(3.4f, resizer.cam.orthographicSize);
+		Assert.True(loader.transform.parent == camera.transform);
+		Assert.Equal((1f, 2f, 3.4f / 3.18f), (loader.transform.position.x, loader.transform.position.y, loader.transform.localScale.x));
+		Engine.Frame();
+		Assert.Equal(1, Logged("BroadcastMessage leave has no receiver!"));
+		Screen.SetResolution(1536, 2048, true);
+		camera.SendMessage("OnApplicationResume");
+		Assert.Equal(4.1f, resizer.cam.orthographicSize, 3);
+		Screen.SetResolution(2048, 1536, true);
+		var changed = Make("Other Camera").AddComponent<Camera>();
+		changed.gameObject.AddComponent<ScreenChange>().cam = changed;
+		var fixedCamera = Make("Fixed Camera").AddComponent<Camera>();
+		var fixedResizer = fixedCamera.gameObject.AddComponent<CamReszier>();
+		(fixedResizer.cam, fixedResizer.dontDoResize) = (fixedCamera, true);
+		Engine.Frame();
+		Assert.Equal((4.1f, 5f), (changed.orthographicSize, fixedCamera.orthographicSize), new Close());
+	}
+
+	[Fact]
+	public void EdgesTakeTheScreenBoundsOfTheUICamera()
+	{
+		var ui = Make("UI").AddComponent<Camera>();
+		var edges = Enumerable.Range(1, 4).Select(i =>
+		{
+			var edge = Make("Edge " + i, null, 7, 7).AddComponent<BoundsScript>();
+			edge.whichOne = i;
+			edge.UICam = ui;
+			return edge.transform;
+		}).ToList();
+		Engine.Run(0.05f);
+		Assert.Equal((0f, 1080f, 1920f, 0f), (BoundsScript.boundsLeft, BoundsScript.boundsRight, BoundsScript.boundsTop, BoundsScript.boundsBottom));
+		Assert.Equal((0f, 7f, 7f, 1920f), (edges[0].position.x, edges[0].position.y, edges[2].position.x, edges[2].position.y));
+	}
+
+	[Fact]
+	public void TheShareBonusUnlocksOnAFirstRunOrThreeHoursAfterTheSavedTime()
+	{
+		int Reward(double hoursAgo)
+		{
+			if (hoursAgo > 0)
+				PlayerPrefs.SetString("Original Time", DateTime.Now.AddHours(-hoursAgo).ToBinary().ToString());
+			Make("Rewards").AddComponent<TimeRewards>();
+			Engine.Frame();
+			int unlocked = PlayerPrefs.GetInt("SpecialShare");
+			PlayerPrefs.SetInt("SpecialShare", 0);
+			return unlocked;
+		}
+		Assert.Equal((1, 0, 1), (Reward(0), Reward(2), Reward(4)));
+		var locked = Make("Share Locked");
+		locked.AddComponent<SpecialShare>();
+		Engine.Frame();
+		PlayerPrefs.SetInt("SpecialShare", 1);
+		var shares = new[] { "PostScreenshot", "ShareScreenshot", "PostScreenshot2", "ShareScreenshot2" }.Select(call =>
+		{
+			var share = Make("Share");
+			share.AddComponent<SpecialShare>();
+			return (share, call);
+		}).ToList();
+		Engine.Frame();
+		Assert.True(locked == null && shares.All(s => s.share != null));
+		shares.ForEach(s => s.share.SendMessage(s.call));
+		Engine.Frame();
+		Assert.True(shares.All(s => s.share == null));
+	}
+
+	[Fact]
+	public void ExactlyOneTipOfNineShows()
+	{
+		var tips = Make("Tips").AddComponent<Tips>();
+		var all = Enumerable.Range(1, 9).Select(i => Make("Tip " + i)).ToList();
+		all.ForEach(tip => tip.SetActive(false));
+		for (int i = 0; i < 9; i++)
+			typeof(Tips).GetField("tip" + (i + 1)).SetValue(tips, all[i]);
+		Engine.Frame();
+		Assert.Single(all, tip => tip.activeSelf);
+		Assert.True(Tips.readyAgain);
+	}
+
+	[Fact]
+	public void TapButtonsStayOnlyForTheirPlayStyle()
+	{
+		GameObject Buttons(int whichOne)
+		{
+			var buttons = Make("Tap Buttons");
+			buttons.AddComponent<TapToMove>().whichOne = whichOne;
+			return buttons;
+		}
+		PlayerPrefs.SetInt("PlayStyle", 1);
+		var (one, two) = (Buttons(0), Buttons(1));
+		Engine.Frame();
+		Assert.True(one != null && two == null);
+		PlayerPrefs.SetInt("PlayStyle", 2);
+		(one, two) = (Buttons(0), Buttons(1));
+		Engine.Frame();
+		Assert.True(one == null && two != null);
+	}
+
+	[Fact]
+	public void TexturesScrollAcrossOrDiagonally()
+	{
+		Material Scroller(bool across)
+		{
+			var scroller = Make("Scroller");
+			scroller.AddComponent<TextureScroll>().whichOne = across;
+			return scroller.AddComponent<Renderer>().material;
+		}
+		var (across, diagonal) = (Scroller(true), Scroller(false));
+		Engine.Run(1);
+		Assert.Equal((0.5f, 0f), (across.GetTextureOffset("_MainTex").x, across.GetTextureOffset("_MainTex").y), new Close());
+		Assert.Equal((0.5f, 0.5f), (diagonal.GetTextureOffset("_MainTex").x, diagonal.GetTextureOffset("_MainTex").y), new Close());
+	}
+
+	class Close : System.Collections.Generic.IEqualityComparer<(float, float)>
+	{
+		public bool Equals((float, float) a, (float, float) b) => Math.Abs(a.Item1 - b.Item1) < 1e-3 && Math.Abs(a.Item2 - b.Item2) < 1e-3;
+		public int GetHashCode((float, float) a) => 0;
+	}
+
+	[Fact]
+	public void SoundPlaysOneOfFiveClipsAgainAndAgain()
+	{
+		var player = Make("Player").AddComponent<Sound>();
+		player.myAudio = player.gameObject.AddComponent<AudioSource>();
+		for (int i = 1; i <= 5; i++)
+			typeof(Sound).GetField("sound" + i).SetValue(player, new AudioClip { name = "clip" + i });
+		Engine.Run(10);
+		int plays = Logged("Player plays clip");
+		Assert.InRange(plays, 8, 100);
+		Assert.Equal(plays, Engine.Log.Count(line => line.StartsWith("Player plays")));
+		Assert.Equal(5, Enumerable.Range(1, 5).Count(i => Logged("clip" + i) > 0));
+	}
+
+	[Fact]
+	public void StandsTurnGoldenOrSilverInEverySlot()
+	{
+		var stand = Make("Stand").AddComponent<StandGolden>();
+		var renderer = stand.gameObject.AddComponent<Renderer>();
+		renderer.materials = new[] { new Material(), new Material(), new Material() };
+		(stand.newMaterial, stand.newMaterial2) = (new Material { name = "gold" }, new Material { name = "silver" });
+		stand.SendMessage("golden");
+		Assert.All(renderer.materials, m => Assert.Equal("gold", m.name));
+		stand.SendMessage("silver");
+		Assert.All(renderer.materials, m => Assert.Equal("silver", m.name));
+	}
+
+	[Fact]
+	public void SceneryTurnsOffBelowTenWhileMovingOrOutOfSight()
+	{
+		var chara = Make("CHARA", null, 0, -9);
+		MainScript.charaTransform = chara.transform;
+		var (scenery, kept) = (Make("Scenery"), Make("Kept Scenery"));
+		scenery.AddComponent<TurnOffEnvironment>();
+		kept.AddComponent<TurnOffEnvironment>();
+		Engine.Frame();
+		Assert.True(scenery.activeSelf);
+		chara.transform.position = new Vector3(0, -10, 0);
+		MainScript.noMoreMovement = true;
+		Engine.Frame();
+		Assert.True(scenery.activeSelf);
+		MainScript.noMoreMovement = false;
+		Engine.Frame();
+		Assert.False(scenery.activeSelf || kept.activeSelf);
+
+		Make("Camera", null, 0, 0, -10).AddComponent<Camera>();
+		var seen = Make("Seen");
+		seen.AddComponent<Renderer>();
+		seen.AddComponent<TurnOffIfDisappear>();
+		Engine.Frame();
+		Assert.True(seen.activeSelf);
+		seen.transform.position = new Vector3(0, 20, 0);
+		Engine.Frame();
+		Assert.False(seen.activeSelf);
+
+		var checker = Make("Checker");
+		checker.SetActive(false);
+		var checks = checker.AddComponent<CheckerForOffObjects>();
+		checks.amount = 2;
+		checks.objectsList = Enumerable.Range(1, 3).Select(i => Make("Off " + i)).ToList();
+		checks.objectsList.ForEach(o => o.SetActive(false));
+		checker.SetActive(true);
+		Assert.Equal(new[] { true, true, false }, checks.objectsList.Select(o => o.activeSelf));
+	}
+
+	[Fact]
+	public void TheClawKeepsTheLastBallItTouchesButNeverGlassBoxNineOrTen()
+	{
+		var claw = Box(Make("Claw"), 1, 1, 1, true);
+		claw.AddComponent<Rigidbody>();
+		claw.AddComponent<Claw>();
+		foreach (var (name, x) in new[] { ("Ball", 0f), ("Glass Box 9", 5f), ("Glass Box 10", 10f), ("Other Ball", 15f) })
+			Box(Make(name, null, x), 0.5f, 0.5f, 0.5f);
+		foreach (var (x, kept) in new[] { (0f, "Ball"), (5f, "Ball"), (10f, "Ball"), (15f, "Other Ball") })
+		{
+			claw.transform.position = new Vector3(x, 0, 0);
+			Engine.Run(0.05f);
+			Assert.Equal(kept, Options.selectedBall.name);
+		}
+	}
+
+	[Fact]
+	public void MFollowsXOrZUnlessSliding()
+	{
+		var follower = Make("Follower", null, 1, 2, 3).transform;
+		m Follow(int whichOne)
+		{
+			var mover = Make("Mover " + whichOne).AddComponent<m>();
+			(mover.whichOne, mover.follower, mover.myTransform) = (whichOne, follower, mover.transform);
+			return mover;
+		}
+		var (alongX, alongZ) = (Follow(0), Follow(1));
+		Engine.Frame();
+		Assert.Equal((1f, 0f, 0f, 0f, 0f, 3f), (alongX.transform.position.x, alongX.transform.position.y, alongX.transform.position.z, alongZ.transform.position.x, alongZ.transform.position.y, alongZ.transform.position.z));
+		Options.sliding = true;
+		follower.position = new Vector3(4, 5, 6);
+		Engine.Frame();
+		Assert.Equal((1f, 3f), (alongX.transform.position.x, alongZ.transform.position.z));
 	}
 }
