@@ -331,15 +331,12 @@ namespace UnityEngine
 		static void Triggers()
 		{
 			var all = Colliders().ToList();
+			var bodies = all.Select(Body).ToList();
 			var current = new HashSet<(Collider, Collider)>();
 			for (int i = 0; i < all.Count; i++)
 				for (int j = i + 1; j < all.Count; j++)
-				{
-					Collider a = all[i], b = all[j];
-					var (ra, rb) = (Body(a), Body(b));
-					if ((a.isTrigger || b.isTrigger) && (ra != null || rb != null) && ra != rb && a.Overlaps(b))
-						current.Add((a, b));
-				}
+					if ((all[i].isTrigger || all[j].isTrigger) && (bodies[i] != null || bodies[j] != null) && bodies[i] != bodies[j] && all[i].Overlaps(all[j]))
+						current.Add((all[i], all[j]));
 			foreach (var (a, b) in current)
 			{
 				string message = touching.Contains((a, b)) ? "OnTriggerStay" : "OnTriggerEnter";
