@@ -3,7 +3,7 @@ using System.Globalization;
 using UnityEngine;
 
 // The start: loads Boot, then turns each typed line into taps, keys and frames, and prints what
-// the game computed after it.
+// the game computed after it. Each input is followed by a quarter second of play, time for a move.
 Scenes.Register();
 Engine.LoadLevel("Boot");
 Console.WriteLine("tap X Y | press X Y | move X Y | release | key left/right/down/escape/space | wait SECONDS | quit");
@@ -45,6 +45,8 @@ while ((line = Console.ReadLine()) != null && line.Trim() != "quit")
 			Console.WriteLine("unknown command: " + line);
 			continue;
 	}
+	if (words[0] != "wait")
+		Engine.Run(0.25f);
 	var main = Camera.main?.GetComponent<MainScript>();
 	var chara = GameObject.Find("CHARA");
 	Console.WriteLine(FormattableString.Invariant($"scene {Engine.SceneName} | time {Time.time:0.00} | chara {(chara != null ? chara.transform.position.ToString() : "-")} | score {main?.score} | coins {MainScript.coins} | food {MainScript.lifeTimer:0.00} | dead {MainScript.dead} | round over {MainScript.noMoreMovement}"));

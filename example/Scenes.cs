@@ -146,9 +146,9 @@ public static class Scenes
 		for (int y = -1; y >= -15; y--)
 			for (int x = -3; x <= 3; x++)
 				grid[x + 3, -y - 1] = Box(Make("Block", blocks, x, y));
-		Cell(grid[4, 0], "Coin", "item");
 		Cell(grid[2, 0], "Cake", "item");
-		Cell(grid[3, 1], "Rock", "Rock").layer = 9;
+		Cell(grid[3, 1], "Coin", "item");
+		Cell(grid[3, 2], "Rock", "Rock").layer = 9;
 		Liquid(grid[5, 0], "Water", false, prefabs.transform);
 		Liquid(grid[1, 0], "Lava", true, prefabs.transform);
 	}

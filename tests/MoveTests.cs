@@ -12,10 +12,10 @@ public class MoveTests : Play
 		Assert.Equal((0f, -1f), (Chara.x, Chara.y));
 		Assert.False(below.activeSelf);
 		Assert.True(MainScript.startRound);
+		Step("left");
 		Step("right");
-		Step("left");
-		Step("left");
-		Assert.Equal((-1f, -1f), (Chara.x, Chara.y));
+		Step("down");
+		Assert.Equal((0f, -2f), (Chara.x, Chara.y));
 		Assert.Equal((1, 1, 1), (main.blocksDug, MainScript.coins, MainScript.cakesGot));
 	}
 
@@ -25,7 +25,8 @@ public class MoveTests : Play
 		var main = Farm();
 		Step("down");
 		Step("down");
-		Assert.Equal(-1, Chara.y);
+		Step("down");
+		Assert.Equal(-2, Chara.y);
 		Assert.Equal(1, Logged("SendMessage breaker has no receiver!"));
 		MainScript.rigidBod.velocity = new Vector3(0, -1, 0);
 		Step("right");
@@ -34,7 +35,7 @@ public class MoveTests : Play
 		Step("right");
 		MainScript.downBlock.tag = "BrokenBlock";
 		Step("down");
-		Assert.Equal((1f, -1f), (Chara.x, Chara.y));
+		Assert.Equal((1f, -2f), (Chara.x, Chara.y));
 	}
 
 	[Fact]
@@ -50,7 +51,7 @@ public class MoveTests : Play
 		Tap(0, -3);
 		Engine.Run(0.3f);
 		Assert.Equal((1f, -1f), (Chara.x, Chara.y));
-		Assert.Equal(1, MainScript.coins);
+		Assert.Equal(1, main.blocksDug);
 	}
 
 	[Fact]

@@ -10,11 +10,11 @@ public class RoundTests : Play
 		var main = Farm();
 		Step("down");
 		main.coinParticleCounter = 6;
-		Step("right");
+		Step("down");
 		Assert.Equal(1, MainScript.coins);
 		Assert.All(main.coins2, label => Assert.Equal("1", label.text));
 		Assert.True(main.coinParticleNew[6].gameObject.activeSelf && main.glassNew[0].gameObject.activeSelf);
-		Assert.Equal((1f, -1f), (main.coinParticleNew[6].position.x, main.coinParticleNew[6].position.y));
+		Assert.Equal((0f, -2f), (main.coinParticleNew[6].position.x, main.coinParticleNew[6].position.y));
 		Assert.Equal(0, main.coinParticleCounter);
 		Assert.Equal(1, main.blocksDug);
 	}
@@ -67,7 +67,7 @@ public class RoundTests : Play
 		while (!main.XPBar.activeSelf)
 			Engine.Frame();
 		Assert.Equal(-90, MainScript.charaModel.transform.eulerAngles.z);
-		Assert.Equal((1, 3), (PlayerPrefs.GetInt("stats-BlocksDug"), PlayerPrefs.GetInt("totalCakes")));
+		Assert.Equal((2, 3), (PlayerPrefs.GetInt("stats-BlocksDug"), PlayerPrefs.GetInt("totalCakes")));
 		Assert.False(main.moveButtons.activeSelf);
 		Engine.Run(0.15f);
 		Assert.InRange(main.pause.localScale.x, 0.01f, 0.99f);
