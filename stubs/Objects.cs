@@ -100,10 +100,8 @@ namespace UnityEngine
 		public GameObject gameObject { get; internal set; }
 		public Transform transform => gameObject.transform;
 		public override string name { get => gameObject.name; set => gameObject.name = value; }
-		public string tag { get => gameObject.tag; set => gameObject.tag = value; }
 		public T GetComponent<T>() => gameObject.GetComponent<T>();
 		public void SendMessage(string methodName, object value = null) => gameObject.SendMessage(methodName, value);
-		public void BroadcastMessage(string methodName) => gameObject.BroadcastMessage(methodName);
 	}
 
 	public class MonoBehaviour : Component

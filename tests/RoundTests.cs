@@ -116,6 +116,26 @@ public class RoundTests : Play
 	}
 
 	[Fact]
+	public void EachQuestTypeFollowsItsOwnCount()
+	{
+		var main = Farm(() => PlayerPrefs.SetInt("currentLevel", 3));
+		MainScript.startRound = true;
+		MainScript.totalAmountQuest = 5;
+		var counts = new System.Action<int>[] { n => main.blocksDug = n, n => MainScript.coins = n, n => MainScript.cakesGot = n, n => MainScript.waterKilled = n, n => MainScript.rocksSmashed = n, n => MainScript.cracksCracked = n };
+		for (int type = 1; type <= 7; type++)
+		{
+			MainScript.questType = type;
+			main.amountQuest = 0;
+			if (type <= 6)
+				counts[type - 1](2);
+			Engine.Run(0.1f);
+			Assert.Equal(type <= 6 ? 2 : 1, main.amountQuest);
+			if (type <= 6)
+				counts[type - 1](0);
+		}
+	}
+
+	[Fact]
 	public void NoQuestBelowLevelThreeOrInEasyMode()
 	{
 		MainScript.questType = 7;
