@@ -9,10 +9,14 @@ public class BlockTests : Play
 	{
 		Farm();
 		var water = Find("Water");
+		WaterPhysics.waterCount = 1;
 		Step("down");
 		Step("right");
 		Step("right");
-		Assert.Equal(0, MainScript.waterKilled);
+		Step("left");
+		Assert.Equal((0, "Water"), (MainScript.waterKilled, water.tag));
+		WaterPhysics.waterCount = 0;
+		Step("right");
 		Step("left");
 		Assert.Equal(1, MainScript.waterKilled);
 		Assert.Equal(1, Logged("Water Trigger plays splash"));

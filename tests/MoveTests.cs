@@ -75,7 +75,9 @@ public class MoveTests : Play
 		Tap(0, -3.6f);
 		Tap(0, -3.6f);
 		Assert.Equal("down", main.recharger);
+		Engine.Run(0.17f);
+		Tap(0, -3.6f);
 		Engine.Run(0.5f);
-		Assert.Equal((1f, -2f), (Chara.x, Chara.y));
+		Assert.Equal((1f, -3f), (Chara.x, Chara.y));
 	}
 }

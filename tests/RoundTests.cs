@@ -51,6 +51,11 @@ public class RoundTests : Play
 		Engine.Run(0.1f);
 		Assert.False(block.activeSelf);
 		Assert.Equal(0, block.transform.position.z);
+		var dummy = Find("Block");
+		dummy.tag = "Dummy";
+		main.StartCoroutine(main.Destroyer(dummy));
+		Engine.Run(0.1f);
+		Assert.Equal((false, 1, 1), (dummy.activeSelf, main.blocksDug, Logged("Main Camera plays")));
 	}
 
 	[Fact]

@@ -54,6 +54,10 @@ public class SmallScriptTests : Play
 		PlayerPrefs.SetInt("bgm", 0);
 		Engine.Frame();
 		Assert.Equal(0, silent.volume);
+		var optional = Music(false).GetComponent<VolumeChange>();
+		optional.option = optional.option2 = true;
+		Engine.Frame();
+		Assert.True(optional == null);
 		PlayerPrefs.SetInt("bgm", 2);
 		var off = Music(false);
 		Engine.Frame();
