@@ -90,12 +90,7 @@ namespace UnityEngine
 
 		public static void Frame()
 		{
-			foreach (var b in Scripts())
-				if (!b.enabledOnce && b.gameObject.activeInHierarchy)
-				{
-					b.enabledOnce = true;
-					Call(b, "OnEnable", null);
-				}
+			EnableNew();
 			foreach (var b in Scripts())
 				if (!b.started && Live(b))
 				{
@@ -130,6 +125,17 @@ namespace UnityEngine
 				Load();
 			now += Time.deltaTime;
 			Input.Clear();
+		}
+
+		/// <summary>OnEnable for scripts added since the last frame, once their fields are set.</summary>
+		static void EnableNew()
+		{
+			foreach (var b in Scripts())
+				if (!b.enabledOnce && b.gameObject.activeInHierarchy)
+				{
+					b.enabledOnce = true;
+					Call(b, "OnEnable", null);
+				}
 		}
 
 		static List<MonoBehaviour> Scripts() => objects.ToList().SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList();
@@ -307,11 +313,7 @@ namespace UnityEngine
 			doomed.RemoveAll(d => d.target.destroyed || (d.target is Component c && c.gameObject.destroyed));
 			SceneName = scenes[index].name;
 			scenes[index].build();
-			foreach (var b in Scripts().Where(b => !b.enabledOnce && b.gameObject.activeInHierarchy))
-			{
-				b.enabledOnce = true;
-				Call(b, "OnEnable", null);
-			}
+			EnableNew();
 			foreach (var b in Scripts().Where(Live))
 				Call(b, "OnLevelWasLoaded", index);
 			operation.isDone = true;
