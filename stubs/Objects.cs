@@ -28,7 +28,7 @@ namespace UnityEngine
 
 		public static void DontDestroyOnLoad(Object o)
 		{
-			var t = o is GameObject g ? g.transform : ((Component)o).transform;
+			var t = ((GameObject)o).transform;
 			while (t.parent != null)
 				t = t.parent;
 			t.gameObject.keep = true;
