@@ -115,7 +115,7 @@ public class ScreenCalibrate : MonoBehaviour
                 StartCoroutine(loadGoogle());
                 justOnce = true;
             }
-            else
+            else if (justOnce == false)
                 PlayerPrefs.SetInt("ScreenSet2", 3);
         }
         // stopper makes sure the scene load is started only once even though ScreenSet2 stays at

@@ -16,10 +16,18 @@ public class StartTests : Play
 		Assert.Equal("Mr Goat", PlayerPrefs.GetString("lastname"));
 		Assert.Equal(1.153817f, PlayerPrefs.GetFloat("bouncy"));
 		Assert.True(ScreenCalibrate.PCMode);
+		Engine.Run(0.9f);
+		Assert.Equal((2, 0), (PlayerPrefs.GetInt("ScreenSet2"), PlayerPrefs.GetInt("connected")));
+		Engine.Run(0.4f);
+		Assert.Equal((3, 1), (PlayerPrefs.GetInt("ScreenSet2"), PlayerPrefs.GetInt("connected")));
+		Assert.Equal("Boot", Engine.SceneName);
 		Engine.Run(0.6f);
-		Assert.Equal(3, PlayerPrefs.GetInt("ScreenSet2"));
 		Assert.Equal("Scene - Farm", Engine.SceneName);
 		Assert.True(Find("BGM") != null && MainScript.bgm == Find("BGM") && Options.bgm == Find("BGM"));
+		GooglePlayConnection.state = GPConnectionState.STATE_DISCONNECTED;
+		Engine.LoadLevel("Boot");
+		Engine.Frame();
+		Assert.Equal(3, Logged("Google Play: signed in"));
 	}
 
 	[Fact]
