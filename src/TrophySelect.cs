@@ -238,9 +238,7 @@ public class TrophySelect : MonoBehaviour {
 					
 				}
 			}
-			// This list names "Screen Change(Clone)" where the press and release lists name
-			// "Screen Change".
-			if (Input.GetMouseButton(0) && Physics.Raycast (ray, out hit, 1000) && hitObject != "Back Button" && hitObject != "Convert" && hitObject != "ConvertBacker" && hitObject != "Convert Go" && hitObject != "Blackout Convert" && hitObject != "Exit Conversion" && hitObject != "Convert Go 2" && hitObject != "Unlock Now" && hitObject != "Get Coins" && hitObject != "Buy Coins 1" && hitObject != "Buy Coins 2" && hitObject != "Buy Coins 3" && hitObject != "Exit IAP" && hitObject != "Share" && hitObject != "Collection" && hitObject != "FREE COINS" && hitObject != "Screen Change(Clone)") {
+			if (Input.GetMouseButton(0) && Physics.Raycast (ray, out hit, 1000) && hitObject != "Back Button" && hitObject != "Convert" && hitObject != "ConvertBacker" && hitObject != "Convert Go" && hitObject != "Blackout Convert" && hitObject != "Exit Conversion" && hitObject != "Convert Go 2" && hitObject != "Unlock Now" && hitObject != "Get Coins" && hitObject != "Buy Coins 1" && hitObject != "Buy Coins 2" && hitObject != "Buy Coins 3" && hitObject != "Exit IAP" && hitObject != "Share" && hitObject != "Collection" && hitObject != "FREE COINS" && hitObject != "Screen Change") {
 				
 				// A drag starts only after the pointer moves more than 0.2 units from the press
 				// point. The name label and buttons are then tweened away.

@@ -78,12 +78,17 @@ public class CarouselTests : Play
 		select.glide = 0.5f;
 		Key("escape");
 		Assert.Equal(0, select.glide);
+		Box(Make("Screen Change", null, 2, -3), 0.5f, 0.5f, 0.5f);
 		float x = select.myTransform.position.x;
-		Press(-2, -3);
-		Move(-1, -3);
-		Move(0, -3);
-		Release();
-		Assert.Equal((x, 0f), (select.myTransform.position.x, select.glide));
+		foreach (float at in new[] { -2f, 2f })
+		{
+			Press(at, -3);
+			Move(at / 2, -3);
+			Move(0, -3);
+			Release();
+			Engine.Run(0.6f);
+			Assert.Equal((x, 0f, 3.48f), (select.myTransform.position.x, select.glide, select.button3.transform.localPosition.y));
+		}
 		foreach (var message in new[] { "xpCheck", "statusTime", "recheckTrophy" })
 			select.SendMessage(message);
 		Engine.Run(0.1f);
