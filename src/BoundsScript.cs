@@ -34,23 +34,23 @@ public class BoundsScript : MonoBehaviour
 		yield return new WaitForSeconds(0.01f);
 		if(whichOne == 1)
 		{
-			// ViewportToScreenPoint gives pixels, so the bounds are in screen units.
-			transform.position = new Vector3(UICam.ViewportToScreenPoint(new Vector3(0, 0, 0)).x, transform.position.y, transform.position.z);
+			// ViewportToWorldPoint gives the camera's edges in the world, so the bounds are in world units.
+			transform.position = new Vector3(UICam.ViewportToWorldPoint(new Vector3(0, 0, 0)).x, transform.position.y, transform.position.z);
 			boundsLeft = transform.position.x;
 		}
 		if(whichOne == 2)
 		{
-			transform.position = new Vector3(UICam.ViewportToScreenPoint(new Vector3(1, 0, 0)).x, transform.position.y, transform.position.z);
+			transform.position = new Vector3(UICam.ViewportToWorldPoint(new Vector3(1, 0, 0)).x, transform.position.y, transform.position.z);
 			boundsRight = transform.position.x;
 		}
 		if(whichOne == 3)
 		{
-			transform.position = new Vector3(transform.position.x, UICam.ViewportToScreenPoint(new Vector3(0, 1, 0)).y, transform.position.z);
+			transform.position = new Vector3(transform.position.x, UICam.ViewportToWorldPoint(new Vector3(0, 1, 0)).y, transform.position.z);
 			boundsTop = transform.position.y;
 		}
 		if(whichOne == 4)
 		{
-			transform.position = new Vector3(transform.position.x, UICam.ViewportToScreenPoint(new Vector3(0, 0, 0)).y, transform.position.z);
+			transform.position = new Vector3(transform.position.x, UICam.ViewportToWorldPoint(new Vector3(0, 0, 0)).y, transform.position.z);
 			boundsBottom = transform.position.y;
 		}
 	}

@@ -14,13 +14,14 @@ namespace UnityEngine
 
 		float halfWidth => orthographicSize * Screen.width / Screen.height;
 
-		public Ray ScreenPointToRay(Vector3 point)
+		public Ray ScreenPointToRay(Vector3 point) => new Ray(ViewportToWorldPoint(new Vector3(point.x / Screen.width, point.y / Screen.height, 0)), new Vector3(0, 0, 1));
+
+		/// <summary>A viewport point (0..1 across the view, z the distance ahead) in the world.</summary>
+		public Vector3 ViewportToWorldPoint(Vector3 point)
 		{
 			var p = transform.position;
-			return new Ray(new Vector3(p.x + (point.x / Screen.width * 2 - 1) * halfWidth, p.y + (point.y / Screen.height * 2 - 1) * orthographicSize, p.z), new Vector3(0, 0, 1));
+			return new Vector3(p.x + (point.x * 2 - 1) * halfWidth, p.y + (point.y * 2 - 1) * orthographicSize, p.z + point.z);
 		}
-
-		public Vector3 ViewportToScreenPoint(Vector3 point) => new Vector3(point.x * Screen.width, point.y * Screen.height, point.z);
 
 		internal bool Sees(Vector3 point) => Mathf.Abs(point.x - transform.position.x) <= halfWidth && Mathf.Abs(point.y - transform.position.y) <= orthographicSize;
 	}

@@ -146,7 +146,8 @@ public class SmallScriptTests : Play
 	[Fact]
 	public void EdgesTakeTheScreenBoundsOfTheUICamera()
 	{
-		var ui = Make("UI").AddComponent<Camera>();
+		var ui = Make("UI", null, 1, 2).AddComponent<Camera>();
+		ui.orthographicSize = 3.4f;
 		var edges = Enumerable.Range(1, 4).Select(i =>
 		{
 			var edge = Make("Edge " + i, null, 7, 7).AddComponent<BoundsScript>();
@@ -155,8 +156,8 @@ public class SmallScriptTests : Play
 			return edge.transform;
 		}).ToList();
 		Engine.Run(0.05f);
-		Assert.Equal((0f, 1080f, 1920f, 0f), (BoundsScript.boundsLeft, BoundsScript.boundsRight, BoundsScript.boundsTop, BoundsScript.boundsBottom));
-		Assert.Equal((0f, 7f, 7f, 1920f), (edges[0].position.x, edges[0].position.y, edges[2].position.x, edges[2].position.y));
+		var bounds = new[] { BoundsScript.boundsLeft, BoundsScript.boundsRight, BoundsScript.boundsTop, BoundsScript.boundsBottom, edges[0].position.x, edges[1].position.x, edges[2].position.y, edges[3].position.y, edges[0].position.y, edges[2].position.x };
+		Assert.Equal(new[] { -0.9125, 2.9125, 5.4, -1.4, -0.9125, 2.9125, 5.4, -1.4, 7, 7 }, bounds.Select(b => Math.Round(b, 4)));
 	}
 
 	[Fact]
