@@ -1651,7 +1651,7 @@ public class MainScript : MonoBehaviour
 						audioThing.PlayOneShot(coin4, 2f);
 					}
 				}
-				if (toBeDestroyed.name == "cake(Clone)" || toBeDestroyed.name == "Cake")
+				if (toBeDestroyed.name == "Cake(Clone)" || toBeDestroyed.name == "Cake")
 				{
 					cakeParticleNew[cakeParticleCounter].position = pos;
 					cakeParticleNew[cakeParticleCounter].gameObject.SetActive(true);

@@ -24,10 +24,11 @@ public class RoundTests : Play
 	{
 		var main = Farm();
 		var cake = Find("Cake");
+		var copy = (GameObject)Object.Instantiate(cake, cake.transform.position, Quaternion.identity);
 		MainScript.lifeTimer = 5;
 		main.StartCoroutine(main.Destroyer(cake));
 		Assert.Equal(7.5f, MainScript.lifeTimer);
-		main.StartCoroutine(main.Destroyer(cake));
+		main.StartCoroutine(main.Destroyer(copy));
 		Assert.Equal((10f, 2), (MainScript.lifeTimer, MainScript.cakesGot));
 		main = Farm(() => PlayerPrefs.SetInt("EasyMode", 1));
 		MainScript.lifeTimer = 10;
