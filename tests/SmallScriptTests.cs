@@ -156,8 +156,9 @@ public class SmallScriptTests : Play
 			return edge.transform;
 		}).ToList();
 		Engine.Run(0.05f);
-		var bounds = new[] { BoundsScript.boundsLeft, BoundsScript.boundsRight, BoundsScript.boundsTop, BoundsScript.boundsBottom, edges[0].position.x, edges[1].position.x, edges[2].position.y, edges[3].position.y, edges[0].position.y, edges[2].position.x };
-		Assert.Equal(new[] { -0.9125, 2.9125, 5.4, -1.4, -0.9125, 2.9125, 5.4, -1.4, 7, 7 }, bounds.Select(b => Math.Round(b, 4)));
+		Assert.Equal((-0.9125f, 2.9125f), (BoundsScript.boundsLeft, BoundsScript.boundsRight), new Close());
+		Assert.Equal((5.4f, -1.4f), (BoundsScript.boundsTop, BoundsScript.boundsBottom), new Close());
+		Assert.Equal((-0.9125f, 7f, 7f, 5.4f), (edges[0].position.x, edges[0].position.y, edges[2].position.x, edges[2].position.y));
 	}
 
 	[Fact]

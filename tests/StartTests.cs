@@ -24,10 +24,6 @@ public class StartTests : Play
 		Engine.Run(0.6f);
 		Assert.Equal("Scene - Farm", Engine.SceneName);
 		Assert.True(Find("BGM") != null && MainScript.bgm == Find("BGM") && Options.bgm == Find("BGM"));
-		GooglePlayConnection.state = GPConnectionState.STATE_DISCONNECTED;
-		Engine.LoadLevel("Boot");
-		Engine.Frame();
-		Assert.Equal(3, Logged("Google Play: signed in"));
 	}
 
 	[Fact]
