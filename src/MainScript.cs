@@ -1413,12 +1413,12 @@ public class MainScript : MonoBehaviour
 				{
 					Physics.Raycast(ray, out hit, 1000);
 					// Presses on these named overlay buttons do not count as the starting input.
-					if (Input.GetMouseButtonUp(0) && hit.transform.name != "Pause" && hit.transform.name != "Tutorial" && hit.transform.name != "Buy Special" && hit.transform.name != "Do Not Buy Special" && hit.transform.name != "Quests Unlocked" && hit.transform.name != "Star Bad" && hit.transform.name != "Star Good" && hit.transform.name != "NO RATE" && hit.transform.name != "RATE" && hit.transform.name != "Tutorial22" && hit.transform.name != "Special Offer")
+					if (Input.GetMouseButtonUp(0) && hit.transform?.name != "Pause" && hit.transform?.name != "Tutorial" && hit.transform?.name != "Buy Special" && hit.transform?.name != "Do Not Buy Special" && hit.transform?.name != "Quests Unlocked" && hit.transform?.name != "Star Bad" && hit.transform?.name != "Star Good" && hit.transform?.name != "NO RATE" && hit.transform?.name != "RATE" && hit.transform?.name != "Tutorial22" && hit.transform?.name != "Special Offer")
 					{
 						goer += 1;
 						cam.transform.parent.gameObject.SendMessage("haha");
 					}
-					else if (hit.transform.name != "Pause" && hit.transform.name != "Tutorial" && hit.transform.name != "Buy Special" && hit.transform.name != "Do Not Buy Special" && hit.transform.name != "Quests Unlocked" && hit.transform.name != "Star Bad" && hit.transform.name != "Star Good" && hit.transform.name != "NO RATE" && hit.transform.name != "RATE" && hit.transform.name != "Tutorial22" && hit.transform.name != "Special Offer")
+					else if (hit.transform?.name != "Pause" && hit.transform?.name != "Tutorial" && hit.transform?.name != "Buy Special" && hit.transform?.name != "Do Not Buy Special" && hit.transform?.name != "Quests Unlocked" && hit.transform?.name != "Star Bad" && hit.transform?.name != "Star Good" && hit.transform?.name != "NO RATE" && hit.transform?.name != "RATE" && hit.transform?.name != "Tutorial22" && hit.transform?.name != "Special Offer")
 					{
 						goer += 1;
 						cam.transform.parent.gameObject.SendMessage("haha");

@@ -103,6 +103,9 @@ public class StartTests : Play
 		Tap(0, -3);
 		Assert.Equal(1, main.goer);
 		Assert.Equal(1, Logged("SendMessage haha has no receiver!"));
+		Find("Backdrop").SetActive(false);
+		Tap(5, 5);
+		Assert.Equal(2, main.goer);
 	}
 
 	[Fact]
