@@ -64,9 +64,9 @@ public class TrophySelect : MonoBehaviour {
 		
 		if (firstTime == false) {
 			
-			// PlayerPrefs.GetString returns an empty string, not null, for a missing key, so the
-			// first test never holds and an unsaved name falls to the else branch.
-			if (PlayerPrefs.GetString ("lastname") == null || PlayerPrefs.GetString ("lastname") == "Character Ball(Clone)") {
+			// PlayerPrefs.GetString returns an empty string for a missing key, so an unsaved name
+			// starts on "Mr Goat".
+			if (PlayerPrefs.GetString ("lastname") == "" || PlayerPrefs.GetString ("lastname") == "Character Ball(Clone)") {
 				selectedOne = GameObject.Find ("Mr Goat");
 				
 				myTransform.position = new Vector3 (selectedOne.transform.position.x - 6.5f, myTransform.position.y, myTransform.position.z);

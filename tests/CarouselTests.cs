@@ -66,6 +66,13 @@ public class CarouselTests : Play
 	}
 
 	[Fact]
+	public void AnUnsavedNameStartsOnMrGoat()
+	{
+		var select = Carousel("");
+		Assert.Equal((-6.5f, "MR GOAT"), (select.myTransform.position.x, label.Text));
+	}
+
+	[Fact]
 	public void QuestionMarkFallsBackToMrGoatShowsTheUnlockButtonAndEscapeOrButtonsStopAGlide()
 	{
 		ScreenCalibrate.PCMode = true;
