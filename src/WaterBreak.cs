@@ -133,7 +133,7 @@ public class WaterBreak : MonoBehaviour {
 				
 				yield return new WaitForSeconds(4.0f);
 				
-				Destroy (lavaIns);
+				Destroy (lavaIns.gameObject);
 				
 
 			} else
