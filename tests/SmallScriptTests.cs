@@ -327,12 +327,12 @@ public class SmallScriptTests : Play
 	}
 
 	[Fact]
-	public void MFollowsXOrZUnlessSliding()
+	public void FollowAxisCopiesXOrZUnlessSliding()
 	{
 		var follower = Make("Follower", null, 1, 2, 3).transform;
-		m Follow(int whichOne)
+		FollowAxis Follow(int whichOne)
 		{
-			var mover = Make("Mover " + whichOne).AddComponent<m>();
+			var mover = Make("Mover " + whichOne).AddComponent<FollowAxis>();
 			(mover.whichOne, mover.follower, mover.myTransform) = (whichOne, follower, mover.transform);
 			return mover;
 		}

@@ -1,16 +1,13 @@
 using System;
 
 [Serializable]
-public class m : UnityEngine.MonoBehaviour
+public class FollowAxis : UnityEngine.MonoBehaviour
 {
 	public int whichOne;
 
 	public UnityEngine.Transform follower;
 
 	public UnityEngine.Transform myTransform;
-
-	public m() {
-	}
 
 	public virtual void Start() {
 	}
