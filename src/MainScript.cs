@@ -411,7 +411,6 @@ public class MainScript : MonoBehaviour
 	/// </summary>
 	public void Start()
 	{
-		bool right = true;
 		// Rating prompt: not yet rated, 20 medals in total, more than 3 quests, and level 5 or
 		// higher.
 		if (PlayerPrefs.GetInt("rated") == 0 && PlayerPrefs.GetInt("goldMedal") + PlayerPrefs.GetInt("silverMedal") + PlayerPrefs.GetInt("bronzeMedal") == 20 && PlayerPrefs.GetInt("quest") > 3 && PlayerPrefs.GetInt("currentLevel") >= 5)
@@ -434,7 +433,7 @@ public class MainScript : MonoBehaviour
 		{
 			bgm.SendMessage("normal2");
 		}
-		if (TitleHide.titleHidden == right)
+		if (TitleHide.titleHidden)
 		{
 			StartCoroutine(levelStart());
 		}
@@ -600,7 +599,6 @@ public class MainScript : MonoBehaviour
 
 	public void Update()
 	{
-		bool yep = true;
 		// Mirrors the static neighbours into instance fields. Unity does not show static fields in
 		// the Inspector.
 		rightBlock2 = rightBlock;
@@ -643,23 +641,23 @@ public class MainScript : MonoBehaviour
 		int i;
 		// Water slows falling: a fall faster than 0.5 is reset to 0.75. With killGravity2, any
 		// fall faster than 0.1 is held at 0.1.
-		if (WaterPhysics.killGravity == yep && !(rigidBod.velocity.y >= -0.5f))
+		if (WaterPhysics.killGravity && !(rigidBod.velocity.y >= -0.5f))
 		{
 			Vector3 velocity = rigidBod.velocity;
 			velocity.y = -0.75f;
 			rigidBod.velocity = velocity;
 		}
-		if (WaterPhysics.killGravity2 == yep && !(rigidBod.velocity.y >= -0.1f))
+		if (WaterPhysics.killGravity2 && !(rigidBod.velocity.y >= -0.1f))
 		{
 			Vector3 velocity = rigidBod.velocity;
 			velocity.y = -0.1f;
 			rigidBod.velocity = velocity;
 		}
 		// Food timer and score only advance between the first dig and death.
-		if (startRound == yep && !dead)
+		if (startRound && !dead)
 		{
 			lifeTimer -= Time.deltaTime;
-			if (easyModeOn == yep)
+			if (easyModeOn)
 			{
 				Vector3 lifeScale = lifeBarTransform.localScale;
 				// Bar width is the fraction of time left times 0.984, the full width. For example,
@@ -835,7 +833,7 @@ public class MainScript : MonoBehaviour
 		Vector3 modelAngles = charaModelTransform.localEulerAngles;
 		modelAngles.x = rigidBod.velocity.y * 5;
 		charaModelTransform.localEulerAngles = modelAngles;
-		if (!dead && goer > 0 && physicsReady == yep && !(Time.timeScale <= 0.1f))
+		if (!dead && goer > 0 && physicsReady && !(Time.timeScale <= 0.1f))
 		{
 			if (Input.GetMouseButtonDown(0) && Physics.Raycast(ray, out hit, 1000))
 			{
@@ -857,7 +855,7 @@ public class MainScript : MonoBehaviour
 			// Moves fire only while the button is held on a move button, input has reopened, this
 			// press has not already moved, and the character is not falling faster than 0.002
 			// units per second.
-			if (Input.GetMouseButton(0) && Physics.Raycast(ray, out hit, 1000) && readyAgain == yep && !alreadyClicked && !(rigidBod.velocity.y < -0.002f))
+			if (Input.GetMouseButton(0) && Physics.Raycast(ray, out hit, 1000) && readyAgain && !alreadyClicked && !(rigidBod.velocity.y < -0.002f))
 			{
 				recharger = string.Empty;
 				if (hit.transform.name == "Right")
@@ -1022,7 +1020,7 @@ public class MainScript : MonoBehaviour
 				recharger = "down";
 				print("13");
 			}
-			if (Input.GetMouseButtonUp(0) && Physics.Raycast(ray, out hit, 1000) && readyAgain == yep && !alreadyClicked && !(rigidBod.velocity.y < -0.002f))
+			if (Input.GetMouseButtonUp(0) && Physics.Raycast(ray, out hit, 1000) && readyAgain && !alreadyClicked && !(rigidBod.velocity.y < -0.002f))
 			{
 				recharger = string.Empty;
 				if (hit.transform.name == "Center" && downBlock != null && downBlock.tag != "BrokenBlock" && downBlock.tag != "Water")
@@ -1252,9 +1250,9 @@ public class MainScript : MonoBehaviour
 					print("24");
 				}
 			}
-			if (ScreenCalibrate.PCMode == yep)
+			if (ScreenCalibrate.PCMode)
 			{
-				if (Input.GetKeyDown("left") && readyAgain == yep && !(rigidBod.velocity.y < -0.002f))
+				if (Input.GetKeyDown("left") && readyAgain && !(rigidBod.velocity.y < -0.002f))
 				{
 					if (leftBlock != null && leftBlock.tag == "Rock")
 					{
@@ -1302,7 +1300,7 @@ public class MainScript : MonoBehaviour
 						LeanTween.rotate(charaModel, new Vector3(0, 89, 0), time).setEase(LeanTweenType.easeOutQuad);
 					}
 				}
-				if (Input.GetKeyDown("right") && readyAgain == yep && !(rigidBod.velocity.y < -0.002f))
+				if (Input.GetKeyDown("right") && readyAgain && !(rigidBod.velocity.y < -0.002f))
 				{
 					if (rightBlock != null && rightBlock.tag == "Rock")
 					{
@@ -1350,7 +1348,7 @@ public class MainScript : MonoBehaviour
 						LeanTween.rotate(charaModel, new Vector3(0, 271, 0), time).setEase(LeanTweenType.easeOutQuad);
 					}
 				}
-				if (Input.GetKeyDown("down") && readyAgain == yep && !(rigidBod.velocity.y < -0.002f) && downBlock != null && downBlock.tag != "BrokenBlock" && downBlock.tag != "Water")
+				if (Input.GetKeyDown("down") && readyAgain && !(rigidBod.velocity.y < -0.002f) && downBlock != null && downBlock.tag != "BrokenBlock" && downBlock.tag != "Water")
 				{
 					if (downBlock.tag == "Rock")
 					{
@@ -1405,7 +1403,7 @@ public class MainScript : MonoBehaviour
 		}
 		// Start gate. goer becomes 1 three seconds after levelStart, or earlier on input, and any
 		// further input raises it past 1. Moves need goer > 0.
-		if (Input.anyKey && goer <= 1 && readyUp == yep && TitleHide.titleHidden == yep)
+		if (Input.anyKey && goer <= 1 && readyUp && TitleHide.titleHidden)
 		{
 			if (Input.GetMouseButtonUp(0) || Input.GetMouseButtonDown(0) || Input.GetMouseButton(0))
 			{
@@ -1601,7 +1599,6 @@ public class MainScript : MonoBehaviour
 	/// </summary>
 	public virtual IEnumerator Destroyer(GameObject toBeDestroyed)
 	{
-		bool outer = true;
 		if (toBeDestroyed.tag != "Dummy")
 		{
 			Vector3 pos = toBeDestroyed.transform.position;
@@ -1662,7 +1659,7 @@ public class MainScript : MonoBehaviour
 					}
 					// A cake adds 2.75 s, capped at 15 in easy mode, or 2.5 s, capped at 10
 					// otherwise. For example, 9 s + 2.5 gives 10.
-					if (easyModeOn == outer)
+					if (easyModeOn)
 					{
 						lifeTimer += 2.75f;
 						if (!(lifeTimer <= 15))

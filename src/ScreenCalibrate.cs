@@ -33,7 +33,6 @@ public class ScreenCalibrate : MonoBehaviour
     // Use this for initialization
     void Start ()
     {
-        bool quick = true;
         // Only the instance with whichOne 1 copies the inspector flags into the statics that the
         // other instances read.
         if(whichOne == 1)
@@ -52,7 +51,7 @@ public class ScreenCalibrate : MonoBehaviour
         MainScript.bgm = BGM;
 
         // Game Center is started only when the shared iosMode flag is true.
-        if (iosMode == quick)
+        if (iosMode)
         {
             GameCenterManager.Init();
         }

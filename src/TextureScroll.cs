@@ -17,8 +17,7 @@ public class TextureScroll : MonoBehaviour
     }
     void Update()
     {
-        bool boo = true;
-        if (whichOne == boo)
+        if (whichOne)
         {
             offset += (Time.deltaTime * scrollSpeed);
             // Accessing material creates a per-renderer instance, so other objects sharing the

@@ -19,8 +19,7 @@ public class TitleHide : MonoBehaviour {
 	// Use this for initialization
 	void Start ()
     {
-        bool quick = true;
-        if(titleHidden == quick)
+        if(titleHidden)
             Destroy(title);
         else
             title.transform.localPosition = new Vector3 (0,0,0);
