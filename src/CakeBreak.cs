@@ -21,7 +21,7 @@ public class CakeBreak : MonoBehaviour
 		{
 			// The layer changes first because Destroy only takes effect at the end of the frame.
 			myParent.layer = 11;
-			var instance = (GameObject)Instantiate(littleCubes, myTransform.position, Quaternion.identity);
+			Instantiate(littleCubes, myTransform.position, Quaternion.identity);
 			Destroy(myParent);
 		}
 	}

@@ -18,15 +18,13 @@ public class FollowAxis : UnityEngine.MonoBehaviour
 			// whichOne 0 copies only the follower's x, 1 only its z; any other value leaves the
 			// object unmoved.
 			if (whichOne == 0) {
-				float followerX = follower.position.x;
 				UnityEngine.Vector3 myPositionX = myTransform.position;
-				myPositionX.x = followerX;
+				myPositionX.x = follower.position.x;
 				myTransform.position = myPositionX;
 			}
 			if (whichOne == 1) {
-				float followerZ = follower.position.z;
 				UnityEngine.Vector3 myPositionZ = myTransform.position;
-				myPositionZ.z = followerZ;
+				myPositionZ.z = follower.position.z;
 				myTransform.position = myPositionZ;
 			}
 		}

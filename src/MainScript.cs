@@ -7,10 +7,10 @@ using DG.Tweening;
 [Serializable]
 public class MainScript : MonoBehaviour
 {
-	public Ray ray = default(Ray);
+	public Ray ray;
 
 	[NonSerialized]
-	public static RaycastHit hit = default(RaycastHit);
+	public static RaycastHit hit;
 
 	public  float time;
 
@@ -297,7 +297,7 @@ public class MainScript : MonoBehaviour
 
 	public  float originalX;
 
-	public  List<Transform> pixelSplashNew = new List<Transform>(new Transform[] {});
+	public  List<Transform> pixelSplashNew = new List<Transform>();
 
 	public  int pixelSplashCounter;
 
@@ -1855,15 +1855,13 @@ public class MainScript : MonoBehaviour
 		// Moves the block 10 units back in z for one short wait before deactivating it, then
 		// restores z. The block leaves the character's plane at once instead of after the delay.
 		// Its position is unchanged afterwards, so a reused block returns at its old depth.
-		float pushedZ = toBeDestroyed.transform.position.z - 10;
 		Vector3 pushedPosition = toBeDestroyed.transform.position;
-		pushedPosition.z = pushedZ;
+		pushedPosition.z -= 10;
 		toBeDestroyed.transform.position = pushedPosition;
 		yield return new WaitForSeconds(0.02f);
 		toBeDestroyed.SetActive(false);
-		float restoredZ = toBeDestroyed.transform.position.z + 10;
 		Vector3 restoredPosition = toBeDestroyed.transform.position;
-		restoredPosition.z = restoredZ;
+		restoredPosition.z += 10;
 		toBeDestroyed.transform.position = restoredPosition;
 	}
 

@@ -50,8 +50,7 @@ public class Stats : MonoBehaviour
         // Total medals is the sum of gold, silver and bronze.
         if (whichOne == 12)
         {
-            int whichie = PlayerPrefs.GetInt("goldMedal") + PlayerPrefs.GetInt("silverMedal") + PlayerPrefs.GetInt("bronzeMedal");
-            component.Text = whichie.ToString();
+            component.Text = (PlayerPrefs.GetInt("goldMedal") + PlayerPrefs.GetInt("silverMedal") + PlayerPrefs.GetInt("bronzeMedal")).ToString();
         }
         Destroy(this);
     }
