@@ -480,7 +480,7 @@ public class MainScript : MonoBehaviour
 			easyModeBanner.SetActive(true);
 			easyModeBannerPauseOn.SetActive(true);
 			easyModeBannerPauseOff.SetActive(false);
-			UnityEngine.Object.Destroy(questBarTransform.parent.gameObject);
+			Destroy(questBarTransform.parent.gameObject);
 		}
 		else
 		{
@@ -500,79 +500,58 @@ public class MainScript : MonoBehaviour
 		}
 		// Builds 15 splash effects for the environment in "whichRow". The count must match the
 		// wrap at 15 in Destroyer.
-		int i;
 		if (PlayerPrefs.GetInt("whichRow") == 0)
 		{
-			for (i = 0; i < 15; i++)
+			for (int i = 0; i < 15; i++)
 			{
-				Transform transform = ((GameObject)UnityEngine.Object.Instantiate(pixelSplashFarm, new Vector3(0, 0, 0), Quaternion.identity)).transform;
-				transform.parent = pixelSplashHolder;
-				pixelSplashNew.Add(transform);
+				Transform splash = ((GameObject)Instantiate(pixelSplashFarm, new Vector3(0, 0, 0), Quaternion.identity)).transform;
+				splash.parent = pixelSplashHolder;
+				pixelSplashNew.Add(splash);
 			}
 		}
-		else
+		else if (PlayerPrefs.GetInt("whichRow") == 1)
 		{
-			int i2;
-			if (PlayerPrefs.GetInt("whichRow") == 1)
+			for (int i = 0; i < 15; i++)
 			{
-				for (i2 = 0; i2 < 15; i2++)
-				{
-					Transform transform2 = ((GameObject)UnityEngine.Object.Instantiate(pixelSplashGraveyard, new Vector3(0, 0, 0), Quaternion.identity)).transform;
-					transform2.parent = pixelSplashHolder;
-					pixelSplashNew.Add(transform2);
-				}
+				Transform splash = ((GameObject)Instantiate(pixelSplashGraveyard, new Vector3(0, 0, 0), Quaternion.identity)).transform;
+				splash.parent = pixelSplashHolder;
+				pixelSplashNew.Add(splash);
 			}
-			else
+		}
+		else if (PlayerPrefs.GetInt("whichRow") == 2)
+		{
+			for (int i = 0; i < 15; i++)
 			{
-				int i3;
-				if (PlayerPrefs.GetInt("whichRow") == 2)
-				{
-					for (i3 = 0; i3 < 15; i3++)
-					{
-						Transform transform3 = ((GameObject)UnityEngine.Object.Instantiate(pixelSplashArctic, new Vector3(0, 0, 0), Quaternion.identity)).transform;
-						transform3.parent = pixelSplashHolder;
-						pixelSplashNew.Add(transform3);
-					}
-				}
-				else
-				{
-					int i4;
-					if (PlayerPrefs.GetInt("whichRow") == 3)
-					{
-						for (i4 = 0; i4 < 15; i4++)
-						{
-							Transform transform4 = ((GameObject)UnityEngine.Object.Instantiate(pixelSplashUrban, new Vector3(0, 0, 0), Quaternion.identity)).transform;
-							transform4.parent = pixelSplashHolder;
-							pixelSplashNew.Add(transform4);
-						}
-					}
-					else
-					{
-						int i5;
-						if (PlayerPrefs.GetInt("whichRow") == 4)
-						{
-							for (i5 = 0; i5 < 15; i5++)
-							{
-								Transform transform5 = ((GameObject)UnityEngine.Object.Instantiate(pixelSplashBeach, new Vector3(0, 0, 0), Quaternion.identity)).transform;
-								transform5.parent = pixelSplashHolder;
-								pixelSplashNew.Add(transform5);
-							}
-						}
-						else
-						{
-							int i6;
-							if (PlayerPrefs.GetInt("whichRow") == 5)
-							{
-								for (i6 = 0; i6 < 15; i6++)
-								{
-									Transform transform6 = ((GameObject)UnityEngine.Object.Instantiate(pixelSplashForest, new Vector3(0, 0, 0), Quaternion.identity)).transform;
-									transform6.parent = pixelSplashHolder;
-									pixelSplashNew.Add(transform6);
-								}
-							}
-						}
-					}
-				}
+				Transform splash = ((GameObject)Instantiate(pixelSplashArctic, new Vector3(0, 0, 0), Quaternion.identity)).transform;
+				splash.parent = pixelSplashHolder;
+				pixelSplashNew.Add(splash);
+			}
+		}
+		else if (PlayerPrefs.GetInt("whichRow") == 3)
+		{
+			for (int i = 0; i < 15; i++)
+			{
+				Transform splash = ((GameObject)Instantiate(pixelSplashUrban, new Vector3(0, 0, 0), Quaternion.identity)).transform;
+				splash.parent = pixelSplashHolder;
+				pixelSplashNew.Add(splash);
+			}
+		}
+		else if (PlayerPrefs.GetInt("whichRow") == 4)
+		{
+			for (int i = 0; i < 15; i++)
+			{
+				Transform splash = ((GameObject)Instantiate(pixelSplashBeach, new Vector3(0, 0, 0), Quaternion.identity)).transform;
+				splash.parent = pixelSplashHolder;
+				pixelSplashNew.Add(splash);
+			}
+		}
+		else if (PlayerPrefs.GetInt("whichRow") == 5)
+		{
+			for (int i = 0; i < 15; i++)
+			{
+				Transform splash = ((GameObject)Instantiate(pixelSplashForest, new Vector3(0, 0, 0), Quaternion.identity)).transform;
+				splash.parent = pixelSplashHolder;
+				pixelSplashNew.Add(splash);
 			}
 		}
 		// Sets readyUp after 0.1 s. The start-input check waits for it.
@@ -614,31 +593,30 @@ public class MainScript : MonoBehaviour
 			if (highScorer != null && score > highScore)
 			{
 				goatAudio.PlayOneShot(highScoreSound4);
-				UnityEngine.Object.Instantiate(highScoreStuff4, highScorer.transform.position, Quaternion.Euler(0, 180, 180));
-				UnityEngine.Object.Destroy(highScorer);
+				Instantiate(highScoreStuff4, highScorer.transform.position, Quaternion.Euler(0, 180, 180));
+				Destroy(highScorer);
 			}
 			// Integer division: with highScore 10 the thresholds are 2, 5, 6 and 10, from 10/4=2
 			// times 3. With highScore 0 every marker fires on the first point.
 			if (highScorer2 != null && score > highScore / 2)
 			{
 				goatAudio.PlayOneShot(highScoreSound2);
-				UnityEngine.Object.Instantiate(highScoreStuff2, highScorer2.transform.position, Quaternion.Euler(0, 180, 180));
-				UnityEngine.Object.Destroy(highScorer2);
+				Instantiate(highScoreStuff2, highScorer2.transform.position, Quaternion.Euler(0, 180, 180));
+				Destroy(highScorer2);
 			}
 			if (highScorer3 != null && score > highScore / 4)
 			{
 				goatAudio.PlayOneShot(highScoreSound1);
-				UnityEngine.Object.Instantiate(highScoreStuff1, highScorer3.transform.position, Quaternion.Euler(0, 180, 180));
-				UnityEngine.Object.Destroy(highScorer3);
+				Instantiate(highScoreStuff1, highScorer3.transform.position, Quaternion.Euler(0, 180, 180));
+				Destroy(highScorer3);
 			}
 			if (highScorer4 != null && score > highScore / 4 * 3)
 			{
 				goatAudio.PlayOneShot(highScoreSound3);
-				UnityEngine.Object.Instantiate(highScoreStuff3, highScorer4.transform.position, Quaternion.Euler(0, 180, 180));
-				UnityEngine.Object.Destroy(highScorer4);
+				Instantiate(highScoreStuff3, highScorer4.transform.position, Quaternion.Euler(0, 180, 180));
+				Destroy(highScorer4);
 			}
 		}
-		int i;
 		// Water slows falling: a fall faster than 0.5 is reset to 0.75. With killGravity2, any
 		// fall faster than 0.1 is held at 0.1.
 		if (WaterPhysics.killGravity && !(rigidBod.velocity.y >= -0.5f))
@@ -774,7 +752,7 @@ public class MainScript : MonoBehaviour
 			// entries.
 			if (score > oldScore)
 			{
-				for (i = 0; i < 5; i++)
+				for (int i = 0; i < 5; i++)
 				{
 					score2[i].text = score.ToString("f0");
 				}
@@ -1623,8 +1601,7 @@ public class MainScript : MonoBehaviour
 						coinParticleCounter = 0;
 					}
 					coins += 1;
-					int i;
-					for (i = 0; i < 5; i++)
+					for (int i = 0; i < 5; i++)
 					{
 						coins2[i].text = coins.ToString("f0");
 					}
@@ -1904,7 +1881,7 @@ public class MainScript : MonoBehaviour
 			XPBar.transform.localPosition = barPosition;
 			pause.DOScale(0, 0.25f).SetEase(Ease.InQuad);
 			yield return new WaitForSeconds(0.25f);
-			UnityEngine.Object.Destroy(pause.gameObject);
+			Destroy(pause.gameObject);
 			// Parents the unparented character to a remaining neighbour, preferring down, then
 			// left, then right, so it moves with that block.
 			if (chara.transform.parent == null)
