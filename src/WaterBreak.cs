@@ -73,7 +73,7 @@ public class WaterBreak : MonoBehaviour {
 	
 			
 			// A pipe replaces this block with a plain cube in the same parent and hides the block.
-			GameObject saverCube = (GameObject)Instantiate (Cloner.regularCuber, parentTransform.position, Quaternion.Euler(0, 0, 0));
+			GameObject saverCube = (GameObject)Instantiate (Cloner.regularCuber, parentTransform.position, Quaternion.identity);
 			saverCube.transform.parent = parentTransform.parent.transform;
 			parentTransform.gameObject.SetActive(false);
 			
@@ -87,7 +87,7 @@ public class WaterBreak : MonoBehaviour {
 			
 			
 			
-				GameObject saverCube = (GameObject)Instantiate (Cloner.regularCuber, parentTransform.position, Quaternion.Euler(0, 0, 0));
+				GameObject saverCube = (GameObject)Instantiate (Cloner.regularCuber, parentTransform.position, Quaternion.identity);
 				saverCube.transform.parent = parentTransform.parent.transform;
 				parentTransform.gameObject.SetActive(false);
 			
@@ -265,7 +265,7 @@ public class WaterBreak : MonoBehaviour {
 		
 		if (topOne == true || bottomOne == true) {
 		
-		GameObject saverCube = (GameObject)Instantiate (Cloner.regularCuber, parentTransform.position, Quaternion.Euler(0, 0, 0));
+		GameObject saverCube = (GameObject)Instantiate (Cloner.regularCuber, parentTransform.position, Quaternion.identity);
 		saverCube.transform.parent = parentTransform.parent.transform;
 		parentTransform.gameObject.SetActive(false);
 		}
